@@ -14,6 +14,150 @@ namespace tov_vista
 {
     public partial class TOVConfig : Form
     {
+        #region Fields and Start
+        private TOVStruct TOV;
+        private timer_struct rx_timer, key_timer, dot_timer;
+        private string RxStrBuffer = "";
+        // Holds what arrived after the last complete line from the unit.
+        private string rx_line = "";
+        private RxStateEnum RxState;
+        private RxStatusEnum RxStatus;
+        private UploadStateEnum UploadState;
+        private DownloadStateEnum DownloadState;
+        private bool f_new_key;
+        private bool log_started;
+        private log_mode_enum log_mode;
+        private DateTime pc_time;
+        private string[] tx_strs;
+        private int tx_strs_lines, tx_strs_linecount;
+        private int download_count, download_error_count, download_timeout_count, total_config_lines;
+        private int lviSN;
+        private DataTable dtLog = new DataTable();
+        private int sortColumn = -1;
+        private string[] col_strs;
+        private const string CHAR_UP_ARROW = " \u25B2";
+        private const string CHAR_DOWN_ARROW = " \u25BC";
+
+        public TOVConfig()
+        {
+            InitializeComponent();
+            TOV = new TOVStruct();
+
+            // Counts are in myTimer ticks of 100 ms.
+            rx_timer = new timer_struct(20, 0);
+            key_timer = new timer_struct(5, 0);
+            dot_timer = new timer_struct(5, 0);
+
+            col_strs = lvLogList.Columns.Cast<ColumnHeader>().Select(column => column.Text).ToArray();
+            foreach (string col in col_strs)
+                dtLog.Columns.Add(col);
+
+            cmbComport.SelectedIndex = 0;
+            cmbLogSelect.SelectedIndex = 0;
+            cmbComport_MouseClick(cmbComport, null);
+
+            update_config_struct_2_form();
+            position_demo_text(TOV.DisplayControl.xoff, TOV.DisplayControl.yoff);
+            COMM_BtnOnOff(false);
+        }
+
+        private void rx_timer_start()
+        {
+            rx_timer.count = rx_timer.MAX_COUNT;
+        }
+
+        private void rx_timer_stop()
+        {
+            rx_timer.count = 0;
+        }
+
+        /// <summary>
+        /// Enables or disables the controls that write to the port.
+        /// </summary>
+        private void COMM_BtnOnOff(bool on)
+        {
+            btnDownload.Enabled = on;
+            btnUpload.Enabled = on;
+            btnSend.Enabled = on;
+            btnGetTIme.Enabled = on;
+            btnSyncTime.Enabled = on;
+            btnLogStart.Enabled = on;
+        }
+
+        private void update_config_struct_2_form()
+        {
+            // The trackbar positions are the inverse of the Scroll mappings.
+            tkbXOff.Value = Math.Max(0, Math.Min(50, (int)Math.Round((TOV.DisplayControl.xoff - 18.0d) * 50.0d / (192.0d - 18.0d))));
+            tkbYOff.Value = Math.Max(0, Math.Min(50, 50 - (int)Math.Round((TOV.DisplayControl.yoff - 54.0d) * 50.0d / (255.0d - 54.0d))));
+            nudNumChars.Value = TOV.PrintControl.NumChars;
+            chkExceptionTimeEnable.Checked = TOV.PrintControl.ExceptTimerEnable;
+            chkForceCarriageReturn.Checked = TOV.PrintControl.ForceCarriageReturn;
+            cmbCommandEmulation.SelectedIndex = (int)TOV.PrintControl.COM1PortEmulation;
+            txtTOVID.Text = BitConverter.ToString(new byte[] { (byte)(TOV.TOVInfo.ID >> 8), (byte)TOV.TOVInfo.ID });
+            tkbBuzzerVolume.Value = TOV.TOVInfo.BuzzerVolumeIndex;
+        }
+
+        private void position_demo_text(int xoff, int yoff)
+        {
+            lblDemoText.Left = (int)((xoff - 18) / (192.0d - 18.0d) * (pnlPreview.ClientSize.Width - lblDemoText.Width));
+            lblDemoText.Top = (int)((yoff - 54) / (255.0d - 54.0d) * (pnlPreview.ClientSize.Height - lblDemoText.Height));
+        }
+
+        /// <summary>
+        /// Rebuilds the list from dtLog, keeping the rows where any column contains the filter text.
+        /// </summary>
+        private void addItems()
+        {
+            lvLogList.BeginUpdate();
+            lvLogList.Items.Clear();
+            foreach (DataRow row in dtLog.Rows)
+            {
+                string[] cells = row.ItemArray.Select(cell => cell.ToString()).ToArray();
+                if (cells.Any(cell => cell.Contains(txtFilter.Text)))
+                    lvLogList.Items.Add(new ListViewItem(cells));
+            }
+            lvLogList.EndUpdate();
+        }
+
+        /// <summary>
+        /// Reads what the unit sent since the last tick and acts on each complete line.
+        /// </summary>
+        private void serial_receive()
+        {
+            if (!mySerialPort.IsOpen || mySerialPort.BytesToRead == 0)
+                return;
+            string indata = mySerialPort.ReadExisting();
+            txtRx.AppendText(indata);
+            RxStrBuffer += indata;
+            rx_line += indata;
+
+            int n;
+            while ((n = rx_line.IndexOf('\n')) != -1)
+            {
+                string line = rx_line.Substring(0, n).Trim();
+                rx_line = rx_line.Substring(n + 1);
+                string[] p = line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                if (line.StartsWith("55AA") && p.Length >= 4)
+                {
+                    // "55AA A1 06 hh mm ss DD MM YY FF" carries the unit's time instead of a status.
+                    if (RxState == RxStateEnum.ST_WAIT_GETTIME && p[1] == "A1" && p.Length >= 10)
+                    {
+                        txtTOVTime.Text = p[6] + "/" + p[7] + "/" + p[8] + ", " + p[3] + ":" + p[4] + ":" + p[5];
+                        RxStatus = RxStatusEnum.COMMAND_OK;
+                    }
+                    else
+                        RxStatus = (RxStatusEnum)Convert.ToByte(p[2], 16);
+                    RxState = RxStateEnum.ST_IDLE;
+                }
+                else if (log_started && line != "")
+                {
+                    dtLog.Rows.Add(++lviSN, pc_time.ToString("yyyy-MM-dd HH:mm:ss"), log_mode.ToString(), line);
+                    addItems();
+                }
+            }
+        }
+        #endregion
+
         #region Serial-Port Control
         private void chkExceptionTimeEnable_CheckedChanged(object sender, EventArgs e)
         {
@@ -131,6 +275,54 @@ namespace tov_vista
             else
                 cmbComport.SelectedIndex = 0;
         }
+        private void cmbComport_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            if (mySerialPort.IsOpen)
+                mySerialPort.Close();
+            COMM_BtnOnOff(false);
+            if (cmbComport.SelectedIndex == 0)
+                return;
+            try
+            {
+                mySerialPort.PortName = cmbComport.SelectedItem.ToString();
+                mySerialPort.Open();
+                COMM_BtnOnOff(true);
+            }
+            catch (Exception exc)
+            {
+                MessageBox.Show("Cannot open " + cmbComport.SelectedItem + ".\n" + exc.Message, "Port Error");
+                cmbComport.SelectedIndex = 0;
+            }
+        }
+
+        private void btnDownload_Click(object sender, EventArgs e)
+        {
+            TOV.generate_config_cmdlines();
+            txtTx.Text = TOV.config_sb.ToString();
+            btnSend_Click(sender, e);
+        }
+
+        private void btnSend_Click(object sender, EventArgs e)
+        {
+            tx_strs = txtTx.Lines;
+            tx_strs_lines = tx_strs.Length;
+            tx_strs_linecount = 0;
+            download_count = 0;
+            download_error_count = 0;
+            download_timeout_count = 0;
+            // The lines that the download machine sends: longer than 4 and starting with "AA".
+            total_config_lines = tx_strs.Count(line => line.Length > 4 && line.Substring(0, 2).Contains("AA"));
+            lblStatus.ForeColor = Color.Black;
+            COMM_BtnOnOff(false);
+            DownloadState = DownloadStateEnum.ST_TX_PRE;
+        }
+
+        private void btnUpload_Click(object sender, EventArgs e)
+        {
+            COMM_BtnOnOff(false);
+            lblStatus.ForeColor = Color.Black;
+            UploadState = UploadStateEnum.ST_TX_PRE;
+        }
         #endregion
 
         #region Download/Upload State Machine
@@ -140,6 +332,8 @@ namespace tov_vista
         /// </summary>
         private void myTimer_Tick(object sender, EventArgs e)
         {
+            serial_receive();
+
             //Rx Timeout
             if (rx_timer.count >= 1)
                 rx_timer.count--;
@@ -377,6 +571,8 @@ namespace tov_vista
                             download_count++;
                         }
                         else {
+                            if (RxStatus == RxStatusEnum.COMMAND_OK)
+                                download_count++;
                             lblStatus.ForeColor = Color.Red;
                              lblStatus.Text =  download_count + "/" + total_config_lines + " configs downloaded.\n"
                             +download_timeout_count + " timeout errors, "+ download_error_count + " config errors.";
@@ -409,7 +605,7 @@ namespace tov_vista
         {
             OpenFileDialog openFileDialog1 = new OpenFileDialog();
             openFileDialog1.InitialDirectory = (@".\");
-            openFileDialog1.Title = "Save Config File";
+            openFileDialog1.Title = "Load Config File";
             openFileDialog1.Filter = "Text Files (*.txt)|*.txt|All Files (*.*)|*.*";
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -435,6 +631,19 @@ namespace tov_vista
                 else
                     MessageBox.Show("Error! The file format is invalid.", "Status");
 
+            }
+        }
+
+        private void SaveConfig_MenuItem_Click(object sender, EventArgs e)
+        {
+            SaveFileDialog saveFileDialog1 = new SaveFileDialog();
+            saveFileDialog1.InitialDirectory = (@".\");
+            saveFileDialog1.Title = "Save Config File";
+            saveFileDialog1.Filter = "Text Files (*.txt)|*.txt|All Files (*.*)|*.*";
+            if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+            {
+                TOV.generate_config_cmdlines();
+                File.WriteAllText(saveFileDialog1.FileName, TOV.config_sb.ToString());
             }
         }
 

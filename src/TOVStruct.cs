@@ -343,16 +343,6 @@ namespace tov_vista
                 string tmpstr = null;
                 str1 = null;
 
-                // The quoted text is taken from the raw line, before spaces are stripped, so
-                // spaces inside the quotes survive. A line with an opening quote but no closing
-                // one makes Substring throw, and that counts as an error.
-                str_start = fileln.IndexOf("\"");
-                if (str_start != -1)
-                {
-                    str_start++;
-                    str1 = fileln.Substring(str_start, fileln.IndexOf("\"", str_start) - str_start);
-                }
-
                 // With spaces removed, the opcode sits at index 4, the length at 6, and data byte
                 // k at 8 + 2k.
                 str2 = fileln.Replace(" ", "");
@@ -363,6 +353,16 @@ namespace tov_vista
                     {
                         try
                         {
+                            // The quoted text is taken from the raw line, before spaces are stripped, so
+                            // spaces inside the quotes survive. A line with an opening quote but no closing
+                            // one makes Substring throw, and that counts as an error.
+                            str_start = fileln.IndexOf("\"");
+                            if (str_start != -1)
+                            {
+                                str_start++;
+                                str1 = fileln.Substring(str_start, fileln.IndexOf("\"", str_start) - str_start);
+                            }
+
                             tmpstr = str2.Substring(4, 2);
                             cmd = Convert.ToByte(tmpstr, 16);
                             tmpstr = str2.Substring(6, 2);
