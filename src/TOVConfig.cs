@@ -275,6 +275,7 @@ namespace tov_vista
             else
                 cmbComport.SelectedIndex = 0;
         }
+
         private void cmbComport_SelectionChangeCommitted(object sender, EventArgs e)
         {
             if (mySerialPort.IsOpen)
