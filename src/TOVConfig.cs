@@ -249,10 +249,8 @@ namespace tov_vista
             m.Filter = "Text Files (*.txt)|*.txt|All Files (*.*)|*.*";
             if (m.ShowDialog() == DialogResult.OK)
             {
-                StreamReader f;
-                f = new StreamReader(m.FileName);
-                txtTx.Text = f.ReadToEnd();
-                f.Dispose();
+                using (StreamReader f = new StreamReader(m.FileName))
+                    txtTx.Text = f.ReadToEnd();
             }
         }
 
@@ -520,8 +518,9 @@ namespace tov_vista
 
                             RxStatus = RxStatusEnum.COMMAND_OK;
                             string tx_string = tx_strs[tx_strs_linecount];
-                            // Every uppercase X is stripped before sending.
-                            tx_string = tx_string.Replace("X", "");
+                            // The X filler at the end of the line is stripped before sending. An X in
+                            // the quoted text stays.
+                            tx_string = tx_string.TrimEnd('X');
                             mySerialPort.WriteLine(tx_string);
 
                         }
@@ -796,6 +795,8 @@ namespace tov_vista
                 // shrinks SelectedItems.
                 for (int i = 0; i < n; i++)
                 {
+                    // The row leaves dtLog too, or the next rebuild of the list would bring it back.
+                    dtLog.Rows.Remove(dtLog.Rows.Cast<DataRow>().First(row => row[0].ToString() == lvLogList.SelectedItems[0].Text));
                     lvLogList.SelectedItems[0].Remove();
                 }
             }
@@ -858,8 +859,10 @@ namespace tov_vista
             // text.
             stop_sorting();
 
-            txtFilter.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular,
-            System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            // The font is set once. A new one on every keystroke would leak its handle.
+            if (txtFilter.Font.GdiCharSet != 134)
+                txtFilter.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular,
+                System.Drawing.GraphicsUnit.Point, ((byte)(134)));
             
             // Restarts the debounce so the filter is applied only after typing stops.
             key_timer.count = key_timer.MAX_COUNT;

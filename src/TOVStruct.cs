@@ -312,7 +312,7 @@ namespace tov_vista
 
         /// <summary>
         /// Returns -1 when the file does not exist. Otherwise it returns the count of commands
-        /// applied, and LoadConfig closes the reader.
+        /// applied, and the reader is closed even when the load throws.
         /// </summary>
         public int LoadConfigFile(string filename)
         {
@@ -322,8 +322,8 @@ namespace tov_vista
                 return -1;
             }
 
-            StreamReader tovstreamdata = new System.IO.StreamReader(filename);
-            return (LoadConfig(tovstreamdata));
+            using (StreamReader tovstreamdata = new System.IO.StreamReader(filename))
+                return (LoadConfig(tovstreamdata));
         }
 
         // Read the file back and update display & host with whats in file

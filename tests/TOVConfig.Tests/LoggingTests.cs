@@ -94,6 +94,9 @@ namespace tov_vista
                 Assert.Equal("No. \u25BC,Time,Type,Record", lines[0]);
                 Assert.EndsWith(",Exception,ITEM 10", lines[1]);
                 Assert.StartsWith("1,", lines[10]);
+                filter.Text = "VOID";
+                Assert.True(FormDriver.Pump(() => !d.Get<bool>("f_new_key")));
+                Assert.Empty(list.Items);
 
                 var texts = d.Answering(() => d.Click("btnLogClear"), "OK");
                 Assert.Equal("Are you sure to clear all?", texts.Single());

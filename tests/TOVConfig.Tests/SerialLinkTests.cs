@@ -17,6 +17,7 @@ namespace tov_vista
                 d.ChoosePort(unit.Port);
                 var status = d.Get<Label>("lblStatus");
                 var chars = d.Get<NumericUpDown>("nudNumChars");
+                d.Answering(() => d.Click("LoadConfig_MenuItem"), FormDriver.TempFile("AA55 20 13 01 01 00 00 00 00 00 \"EXCHANGE\" FF\n"), "OK");
                 chars.Value = 66;
                 d.Click("btnDownload");
                 Assert.True(FormDriver.Pump(() => status.Text.StartsWith("Download"), 30000), status.Text);
@@ -27,6 +28,7 @@ namespace tov_vista
                 Assert.True(FormDriver.Pump(() => status.Text.StartsWith("Upload"), 10000), status.Text);
                 Assert.Equal("Upload done!\n34 configs uploaded.", status.Text);
                 Assert.Equal(66, chars.Value);
+                Assert.Equal("EXCHANGE", d.TOV.Exception[0].Str);
             }
         }
 
