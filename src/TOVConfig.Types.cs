@@ -1,7 +1,4 @@
-using System;
 using System.Windows.Forms;
-using System.IO.Ports;
-using System.Timers;
 
 namespace tov_vista
 {

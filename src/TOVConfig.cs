@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Linq;
 using System.Windows.Forms;
-using System.Diagnostics;
-using System.Security.Permissions;
-using Microsoft.Win32;
 
 namespace tov_vista
 {
