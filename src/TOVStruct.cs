@@ -314,8 +314,7 @@ namespace tov_vista
         /// </summary>
         public int LoadConfigFile(string filename)
         {
-            System.IO.FileInfo fi = new FileInfo(filename);
-            if (!fi.Exists)
+            if (!File.Exists(filename))
             {
                 return -1;
             }
@@ -334,20 +333,18 @@ namespace tov_vista
             while ((fileln = readfile.ReadLine()) != null)
             {
                 // Read from file line by line
-                string str1, str2, str3;
+                string quoted_str, nospace_ln;
                 int str_start = 0;
                 Byte[] cmd_value = new Byte[100];
                 Byte cmd, len;
-                string tmpstr = null;
-                str1 = null;
+                quoted_str = null;
 
                 // With spaces removed, the opcode sits at index 4, the length at 6, and data byte
                 // k at 8 + 2k.
-                str2 = fileln.Replace(" ", "");
-                if (str2.Length >= 4)
+                nospace_ln = fileln.Replace(" ", "");
+                if (nospace_ln.Length >= 4)
                 {
-                    str3 = str2.Substring(0, 4);
-                    if (String.Compare(str3, "aa55", true) == 0)
+                    if (String.Compare(nospace_ln.Substring(0, 4), "aa55", true) == 0)
                     {
                         try
                         {
@@ -358,13 +355,11 @@ namespace tov_vista
                             if (str_start != -1)
                             {
                                 str_start++;
-                                str1 = fileln.Substring(str_start, fileln.IndexOf("\"", str_start) - str_start);
+                                quoted_str = fileln.Substring(str_start, fileln.IndexOf("\"", str_start) - str_start);
                             }
 
-                            tmpstr = str2.Substring(4, 2);
-                            cmd = Convert.ToByte(tmpstr, 16);
-                            tmpstr = str2.Substring(6, 2);
-                            len = Convert.ToByte(tmpstr, 16);
+                            cmd = Convert.ToByte(nospace_ln.Substring(4, 2), 16);
+                            len = Convert.ToByte(nospace_ln.Substring(6, 2), 16);
                             Byte i;
                             // Reading stops early at a quote, so a string command can declare a
                             // length larger than its hex data. For example, the exception lines
@@ -372,13 +367,12 @@ namespace tov_vista
                             // after the data is never read, because at most len pairs are taken.
                             for (i = 0; i < len; i++)
                             {
-                                if (str2[8 + i * 2] != '"')
+                                if (nospace_ln[8 + i * 2] != '"')
                                 {
-                                    tmpstr = str2.Substring(8 + i * 2, 2);
                                     // The buffer is 100 bytes. A line whose length and data exceed
                                     // that throws IndexOutOfRange, and the line counts as an
                                     // error.
-                                    cmd_value[i] = Convert.ToByte(tmpstr, 16);
+                                    cmd_value[i] = Convert.ToByte(nospace_ln.Substring(8 + i * 2, 2), 16);
                                 }
                                 else
                                 {
@@ -387,7 +381,7 @@ namespace tov_vista
                             }
                             // Bytes past those actually read stay zero, because cmd_value is
                             // freshly allocated for each line.
-                            if (InterpretCommandLine(cmd, cmd_value, str1))
+                            if (InterpretCommandLine(cmd, cmd_value, quoted_str))
                             {
                                 count++;
                             }
@@ -997,7 +991,6 @@ namespace tov_vista
                             config_sb.Append(setcfgstr);
                             str = string.Format("{0:X2} {1:X2} ", i.OpCode, i.Length);
                             config_sb.Append(str);
-                            string tmpstr = "{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} ";
                             // Stored as enable, string match, value match, and then the four BCD
                             // bytes, in the order the loader expects.
                             object[] tmpcfg = {(Exception[stridx].Enable == true) ? 1 : 0,
@@ -1008,7 +1001,7 @@ namespace tov_vista
                                             ExceptionValue[stridx][2],
                                             ExceptionValue[stridx][3]
                                  };
-                            str = string.Format(tmpstr, tmpcfg);
+                            str = string.Format("{0:X2} {1:X2} {2:X2} {3:X2} {4:X2} {5:X2} {6:X2} ", tmpcfg);
                             str += "\"" + Exception[stridx].Str + "\"";
                             config_sb.Append(str).Append(commentstr + "\r\n\r\n");
                             // This advances only on exception entries, so entry 16 maps to slot
