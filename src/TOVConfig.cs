@@ -239,13 +239,13 @@ namespace tov_vista
 
         private void btnLoadFileTxTxt_Click(object sender, EventArgs e)
         {
-            OpenFileDialog m = new OpenFileDialog();
-            m.InitialDirectory = (@".\");
-            m.Title = "Load File";
-            m.Filter = "Text Files (*.txt)|*.txt|All Files (*.*)|*.*";
-            if (m.ShowDialog() == DialogResult.OK)
+            OpenFileDialog openFileDialog1 = new OpenFileDialog();
+            openFileDialog1.InitialDirectory = (@".\");
+            openFileDialog1.Title = "Load File";
+            openFileDialog1.Filter = "Text Files (*.txt)|*.txt|All Files (*.*)|*.*";
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                using (StreamReader f = new StreamReader(m.FileName))
+                using (StreamReader f = new StreamReader(openFileDialog1.FileName))
                     txtTx.Text = f.ReadToEnd();
             }
         }
@@ -424,25 +424,25 @@ namespace tov_vista
                     if (RxStatus == RxStatusEnum.COMMAND_OK)
                     {
                         // Each "AA55" in the received text is counted as one config line.
-                        int temp_byte_cnt = Utils.CountStringOccurrences(RxStrBuffer, "AA55");
+                        int config_cnt = Utils.CountStringOccurrences(RxStrBuffer, "AA55");
                        
-                        lblStatus.Text = "Upload done!\n" + temp_byte_cnt + " configs uploaded.";
+                        lblStatus.Text = "Upload done!\n" + config_cnt + " configs uploaded.";
 
                         //build up memory stream
                         MemoryStream mem_str = new MemoryStream();
                         StreamWriter writer = new StreamWriter(mem_str);
                         // Appends a "Total Config Lines" trailer so the upload can be parsed the
                         // same way as a saved config.
-                        writer.Write(RxStrBuffer + "\nTotal Config Lines: " + (temp_byte_cnt));
+                        writer.Write(RxStrBuffer + "\nTotal Config Lines: " + config_cnt);
                         writer.Flush();
                         // Rewinds after the flush. Without this the reader would start at the end
                         // and read nothing.
                         mem_str.Position = 0;
 
-                        StreamReader sw_str = new StreamReader(mem_str);
+                        StreamReader reader = new StreamReader(mem_str);
                        
                         //load configs from memory stream
-                        if (TOV.LoadConfig(sw_str) == -1)
+                        if (TOV.LoadConfig(reader) == -1)
                             MessageBox.Show("Memory stream error", "Error");
                         else {
                             //reload config struct to TOVGui Form
@@ -454,7 +454,7 @@ namespace tov_vista
                         }
                         mem_str.Dispose();
                         writer.Dispose();
-                        sw_str.Dispose();
+                        reader.Dispose();
                     }
                     else
                     {
@@ -858,7 +858,7 @@ namespace tov_vista
             // The font is set once. A new one on every keystroke would leak its handle.
             if (txtFilter.Font.GdiCharSet != 134)
                 txtFilter.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular,
-                System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+                System.Drawing.GraphicsUnit.Point, 134);
             
             // Restarts the debounce so the filter is applied only after typing stops.
             key_timer.count = key_timer.MAX_COUNT;

@@ -900,7 +900,7 @@ namespace tov_vista
                             config_sb.Append(str);
                             // Index 0 to 7 selects the raw byte. An index above 7 would throw
                             // here.
-                            str = string.Format("{0:X2}", (Byte)BuzzerVolumeTable[TOVInfo.BuzzerVolumeIndex]);
+                            str = string.Format("{0:X2}", BuzzerVolumeTable[TOVInfo.BuzzerVolumeIndex]);
                             config_sb.Append(str).Append(commentstr + "\r\n\r\n");
                         }
                         break;
