@@ -38,8 +38,8 @@ namespace tov_vista
         private enum RxStatusEnum
         {
             /// <summary>
-            /// The explicit values from 0 to 3 fix each result's number, so reordering or inserting
-            /// members would change them.
+            /// The values are the status byte of the unit's "55AA op st FF" reply, which is cast to
+            /// this type.
             /// </summary>
             COMMAND_ERROR_PARA = 0,
             COMMAND_ERROR_UNKNOWN = 1,

@@ -339,7 +339,7 @@ namespace tov_vista
                 RxState = RxStateEnum.ST_IDLE;
             }
 
-            //Key-Data Transfer Timeout
+            //Filter debounce
             if (key_timer.count >= 1)
                 key_timer.count--;
             
@@ -349,7 +349,7 @@ namespace tov_vista
             }
 
 
-            //Log indicatinator blinks every DOT_BLINK_TIMEOUT
+            //Log indicator blink
             if (log_started)
             {
                 // After reaching zero the counter reloads to MAX_COUNT. The indicator therefore
@@ -448,7 +448,7 @@ namespace tov_vista
                             //reload config struct to TOVGui Form
                             update_config_struct_2_form();
 
-                            //update timer text
+                            //move the demo text to the offsets
                             position_demo_text(TOV.DisplayControl.xoff, TOV.DisplayControl.yoff);
 
                         }
@@ -615,7 +615,7 @@ namespace tov_vista
                 //reload config struct to TOVGui Form
                 update_config_struct_2_form();
 
-                //update timer text
+                //move the demo text to the offsets
                 position_demo_text(TOV.DisplayControl.xoff, TOV.DisplayControl.yoff);
 
                 // ret is the number of lines loaded. A value of 0 means no line was recognised and
